@@ -1,0 +1,101 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class CombatManager
+{
+    public static List<Unit>[] unitList;
+    public static List<Emperor> emperorList = new List<Emperor>();
+
+    public static Emperor currentTurnEmperor;
+    public static Unit selectedUnit;
+
+    public static int turnOrderCounter;
+    public static int turnCounter;
+
+    public static void InitCombat (params List<Unit>[] unitList)
+    {
+        CombatManager.unitList = unitList;
+        emperorList.Clear();
+        currentTurnEmperor = null;
+        turnOrderCounter = -1;
+        turnCounter = 0;
+
+        // For the amount of lists of units in combat:
+        foreach (List<Unit> lists in unitList)
+        {
+            // Add to list of emperors whose turn it is
+            emperorList.Add(lists[0].owner);
+        }
+        GameManager.SetGameState(GameState.CreateMap);
+        Combat.ShowCombatUI();
+
+        // Continue to map creation
+    }
+    public static void StartNextEmperorTurn ()
+    {
+        turnCounter++;
+
+        turnOrderCounter = (turnOrderCounter + 1) % emperorList.Count;
+        currentTurnEmperor = emperorList[turnOrderCounter];
+
+        Debug.Log("Starting turn " + turnOrderCounter + ": " + currentTurnEmperor.emperorName);
+
+        if (unitList[turnOrderCounter].Count > 0)
+        {
+            // Start all units' turns
+            foreach (Unit unit in unitList[turnOrderCounter])
+            {
+                if (unit.currentHealth > 0)
+                { 
+                    unit.StartNewCombatTurn();
+                }
+            }
+
+            if (currentTurnEmperor.isAI)
+            {
+                GameManager.SetGameState(GameState.AIEmperorCombatTurn);
+            }
+            else
+            {
+                GameManager.SetGameState(GameState.PlayerEmperorCombatTurn);
+            }
+        }
+        else
+        {
+            Debug.Log(currentTurnEmperor.emperorName + " has no units left");
+            GameManager.SetGameState(GameState.StartNextEmperorCombatTurn);
+        }
+    }
+    public static List<Unit> GetUnitListWhoseTurnItCurrentlyIs ()
+    {
+        return unitList[turnOrderCounter];
+    }
+    public static void AIEmperorTurn ()
+    {
+        
+    }
+    public static void SelectUnit (Unit unit)
+    {
+        unit.unitMono.StartBlinking();
+        selectedUnit = unit;
+    }
+    public static void UnselectUnit ()
+    {
+        selectedUnit.unitMono.StopBlinking();
+        selectedUnit = null;
+    }
+    public static void RemoveUnitFromCombat (Unit unitToRemove)
+    {
+        int index = 0;
+        foreach (List<Unit> units in unitList)
+        {
+            if (units.Count > 0 && units[0].owner == unitToRemove.owner)
+            {
+                break;
+            }
+            index++;
+        }
+
+        unitList[index].Remove(unitToRemove);
+    }
+}
