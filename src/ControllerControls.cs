@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.InputSystem;
-using UnityEngine.SceneManagement;
 public class ControllerControls : MonoBehaviour
 {
     float cameraMoveSpeed = 0.008f;

@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public enum GameState
+{
+    MainMenu, CreateMap, StartNextEmperorCombatTurn, PlayerEmperorCombatTurn, AIEmperorCombatTurn
+}
+
+public enum WaitingState
+{
+    Ready, WaitingOnAction, DoneWithAction
+}
+
+public class GameManager : MonoBehaviour
+{
+    public static GameState gameState;
+    public static WaitingState waitingState;
+
+    void Awake ()
+    {
+        gameState = GameState.MainMenu;
+        waitingState = WaitingState.DoneWithAction;
+    }
+
+    public static void SetGameState (GameState newState)
+    {
+        gameState = newState;
+
+        if (newState == GameState.CreateMap)
+        {
+            GridManager.CreateMap();
+            MusicManager.SetMusic(MusicClipName.CombatOpening);
+            SetGameState(GameState.StartNextEmperorCombatTurn);
+        }
+        else if (newState == GameState.StartNextEmperorCombatTurn)
+        {
+            CombatManager.StartNextEmperorTurn();
+        }
+    }
+    public static void SetWaitingState (WaitingState newState)
+    {
+        waitingState = newState;
+    }
+}
