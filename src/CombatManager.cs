@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static class CombatManager
@@ -70,9 +71,35 @@ public static class CombatManager
     {
         return unitList[turnOrderCounter];
     }
+    // Takes one action for the AI emperor, as a player would
     public static void AIEmperorTurn ()
     {
-        
+        if (selectedUnit == null)
+        {
+            SelectUnit(GetUnitListWhoseTurnItCurrentlyIs().Find(unit => !unit.combatTurnDone));
+            return;
+        }
+
+        List<Unit> enemies = unitList.Where(units => units != GetUnitListWhoseTurnItCurrentlyIs()).SelectMany(units => units).ToList();
+
+        Unit target = enemies.Find(enemy => enemy.currentTile.TileIsAdjacentToSelectedUnit() || (enemy.currentTile.TileIsInsideAttackRangeOfSelectedUnit() && selectedUnit.currentAmmo > 0));
+        if (selectedUnit.currentAttacksPerTurn > 0 && target != null)
+        {
+            target.unitMono.ClickedOnUnit();
+            return;
+        }
+
+        // Step to a free tile next to the unit that is nearer the nearest enemy
+        int StepsToNearestEnemy (GridTile tile) => enemies.Select(enemy => enemy.currentTile.StepsTo(tile)).DefaultIfEmpty().Min();
+        GridTile step = GridManager.mapLayout.Cast<GridTile>().FirstOrDefault(tile => tile.TileIsAdjacentToSelectedUnit() && tile.unitOnTile == null
+            && StepsToNearestEnemy(tile) < StepsToNearestEnemy(selectedUnit.currentTile));
+        if (selectedUnit.currentMove > 0 && step != null)
+        {
+            step.TriggerTile();
+            return;
+        }
+
+        selectedUnit.unitMono.CombatTurnOver();
     }
     public static void SelectUnit (Unit unit)
     {

@@ -21,6 +21,15 @@ public class GameManager : MonoBehaviour
         waitingState = WaitingState.DoneWithAction;
     }
 
+    void Update ()
+    {
+        // The AI acts once its last action has finished
+        if (gameState == GameState.AIEmperorCombatTurn && waitingState != WaitingState.WaitingOnAction)
+        {
+            CombatManager.AIEmperorTurn();
+        }
+    }
+
     public static void SetGameState (GameState newState)
     {
         gameState = newState;

@@ -125,6 +125,18 @@ public class GameTests
     }
 
     [Fact]
+    public void TheAIsUnitsStepTowardYoursAndAttackThenTheTurnComesBack ()
+    {
+        string said = Play(EndPlayersTurn().Concat(Repeat("", 5)).ToArray());
+        string aiTurn = said.Substring(said.IndexOf("Starting turn 1: AI"));
+
+        Assert.Equal("Player", CombatManager.currentTurnEmperor.emperorName);
+        Assert.Equal(3, CombatManager.turnCounter);
+        Assert.Contains(CombatManager.unitList[1], unit => unit.currentTile.position.x < 9);
+        Assert.Matches(@"\((Dummy|Ninja|Samurai|Spearman|Wizard)\) (hit|missed) ", aiTurn);
+    }
+
+    [Fact]
     public void AnEmperorWithNoUnitsLeftIsSkipped ()
     {
         Play("StartGame");
