@@ -28,6 +28,8 @@ public class ControllerControls : MonoBehaviour
         controls.Camera.Zoom.performed += action => CheckZoom(action.ReadValue<float>());
         controls.Camera.ZoomIn.performed += action => CameraMovement.ZoomIn();
         controls.Camera.ZoomOut.performed += action => CameraMovement.ZoomOut();
+        controls.Camera.Drag.started += action => CameraMovement.Clicked();
+        controls.Camera.Drag.canceled += action => CameraMovement.StoppedClicking();
 
         controls.Input.Enable();
         controls.Camera.Enable();
@@ -129,6 +131,6 @@ public class ControllerControls : MonoBehaviour
 
     private void ZoomToTile ()
     {
-        Camera.main.transform.position = currentLocation;
+        Camera.main.transform.position = new Vector3(currentLocation.x, currentLocation.y, -10);
     }
 }

@@ -26,13 +26,15 @@ public class ControllerInput
 
     public class CameraActions : InputActionMap
     {
-        public InputAction Zoom, ZoomIn, ZoomOut;
+        public InputAction Zoom, ZoomIn, ZoomOut, Drag;
 
         public CameraActions ()
         {
             Zoom = AddAction("Zoom");
             ZoomIn = AddAction("ZoomIn");
             ZoomOut = AddAction("ZoomOut");
+            // The mouse's right button
+            Drag = AddAction("Drag");
         }
     }
 }

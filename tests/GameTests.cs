@@ -16,6 +16,7 @@ public class GameTests
     {
         Console.SetOut(output);
         CombatManager.selectedUnit = null;
+        CameraMovement.isDragging = false;
         Scene.Create();
     }
 
@@ -161,6 +162,16 @@ public class GameTests
         Assert.Equal(5.625f, Camera.main.orthographicSize);
 
         Play("ZoomToTile");
-        Assert.Equal((7f, 5f), (Camera.main.transform.position.x, Camera.main.transform.position.y));
+        Assert.Equal((7f, 5f, -10f), (Camera.main.transform.position.x, Camera.main.transform.position.y, Camera.main.transform.position.z));
+    }
+
+    [Fact]
+    public void DraggingWithTheMouseMovesTheCameraUntilLetGo ()
+    {
+        Play("StartGame", "Mouse 640 360", "Drag 1", "Mouse 320 360", "Drag 0");
+        Assert.Equal((7f + 0.25f * 3 * 5.625f, 5f, -10f), (Camera.main.transform.position.x, Camera.main.transform.position.y, Camera.main.transform.position.z));
+
+        Play("Mouse 0 0");
+        Assert.Equal(7f + 0.25f * 3 * 5.625f, Camera.main.transform.position.x);
     }
 }
