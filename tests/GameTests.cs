@@ -96,8 +96,8 @@ public class GameTests
         string said = Play(new[] { "MoveLeft", "MoveLeft", "MoveDown", "MoveDown", "TriggerAction" }
             .Concat(Repeat("MoveRight", 4)).Append("TriggerAction").ToArray());
         archer.currentAmmo = 1;
-        archer.range = 3;
-        said += Play("TriggerAction");
+        archer.range = 4;
+        said += Play("MoveUp", "TriggerAction");
 
         Assert.DoesNotContain("ranged", said);
         Assert.Equal(1, archer.currentAttacksPerTurn);
