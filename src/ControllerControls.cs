@@ -45,7 +45,7 @@ public class ControllerControls : MonoBehaviour
     }
     private void EndTurn ()
     {
-        if (CombatManager.selectedUnit != null && GameManager.waitingState != WaitingState.Ready)
+        if (CombatManager.selectedUnit != null && GameManager.waitingState != WaitingState.WaitingOnAction)
         {
             CombatManager.selectedUnit.unitMono.CombatTurnOver();
         }

@@ -7,7 +7,7 @@ public enum GameState
 
 public enum WaitingState
 {
-    Ready, WaitingOnAction, DoneWithAction
+    WaitingOnAction, DoneWithAction
 }
 
 public class GameManager : MonoBehaviour

@@ -60,7 +60,7 @@ public abstract class Unit
 
         if (rolledAttack > rolledDefense)
         {
-            int amount = UnityEngine.Random.Range(1, (int)Mathf.Ceil((float)attack / 3));
+            int amount = UnityEngine.Random.Range(1, (int)Mathf.Ceil((float)attack / 3) + 1);
 
             Debug.Log(unitName + " (" + unitType + ") hit " + defender.unitName + " (" + defender.unitType + ") for " + amount + " damage");
 

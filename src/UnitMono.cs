@@ -142,7 +142,7 @@ public class UnitMono : MonoBehaviour
 
     public void MeleeAttack (UnitMono target)
     {
-        if (GameManager.waitingState == WaitingState.Ready)
+        if (GameManager.waitingState == WaitingState.WaitingOnAction)
         {
             return;
         }
@@ -161,7 +161,7 @@ public class UnitMono : MonoBehaviour
     }
     public void RangedAttack (UnitMono target)
     {
-        if (GameManager.waitingState == WaitingState.Ready)
+        if (GameManager.waitingState == WaitingState.WaitingOnAction)
         {
             return;
         }

@@ -88,6 +88,37 @@ public class GameTests
     }
 
     [Fact]
+    public void AHitDealsOneUpToAThirdOfTheAttack ()
+    {
+        Play("StartGame");
+        Unit mercenary = UnitAt(5, 4);
+        Unit dummy = UnitAt(9, 3);
+        dummy.defense = 0;
+        output.GetStringBuilder().Clear();
+        for (int i = 0; i < 100; i++)
+        {
+            mercenary.Attack(dummy);
+        }
+
+        Assert.Contains(" for 2 damage", output.ToString());
+        Assert.DoesNotContain(" for 3 damage", output.ToString());
+    }
+
+    [Fact]
+    public void NoSecondAttackNorEndTurnWhileAnAttackIsUnderWay ()
+    {
+        // The Thief walks next to the Wizard at (9, 7), then it is clicked twice and EndTurn pressed before a frame passes
+        Play("StartGame", "MoveLeft", "MoveLeft", "MoveUp", "MoveUp", "TriggerAction", "MoveRight", "TriggerAction", "MoveRight", "TriggerAction", "MoveRight", "TriggerAction");
+        Unit thief = UnitAt(8, 7);
+        UnitAt(9, 7).unitMono.ClickedOnUnit();
+        UnitAt(9, 7).unitMono.ClickedOnUnit();
+        Play("EndTurn");
+
+        Assert.Equal(2, thief.currentAttacksPerTurn);
+        Assert.Same(thief, CombatManager.selectedUnit);
+    }
+
+    [Fact]
     public void NoShotOutOfAmmoOrOutOfRange ()
     {
         Play("StartGame");
