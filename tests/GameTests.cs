@@ -107,7 +107,7 @@ public class GameTests
     [Fact]
     public void NoSecondAttackNorEndTurnWhileAnAttackIsUnderWay ()
     {
-        // The Thief walks next to the Wizard at (9, 7), then it is clicked twice and EndTurn pressed before a frame passes
+        // The Thief walks next to the Wizard at (9, 7), then it is clicked twice and EndTurn pressed while the attack's sound still plays
         Play("StartGame", "MoveLeft", "MoveLeft", "MoveUp", "MoveUp", "TriggerAction", "MoveRight", "TriggerAction", "MoveRight", "TriggerAction", "MoveRight", "TriggerAction");
         Unit thief = UnitAt(8, 7);
         UnitAt(9, 7).unitMono.ClickedOnUnit();
