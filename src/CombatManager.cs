@@ -22,10 +22,10 @@ public static class CombatManager
         turnCounter = 0;
 
         // For the amount of lists of units in combat:
-        foreach (List<Unit> lists in unitList)
+        foreach (List<Unit> units in unitList)
         {
             // Add to list of emperors whose turn it is
-            emperorList.Add(lists[0].owner);
+            emperorList.Add(units[0].owner);
         }
         GameManager.SetGameState(GameState.CreateMap);
         Combat.ShowCombatUI();

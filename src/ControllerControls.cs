@@ -15,7 +15,7 @@ public class ControllerControls : MonoBehaviour
     {
         controls = new ControllerInput();
 
-        controls.Input.StartGame.performed += actionabc => StartGame();
+        controls.Input.StartGame.performed += action => StartGame();
         controls.Input.TriggerAction.performed += action => TriggerAction();
         controls.Input.EndTurn.performed += action => EndTurn();
         controls.Input.MoveUp.performed += action => MoveUp();
