@@ -52,11 +52,8 @@ public abstract class Unit
     }
     public virtual bool Attack (Unit defender)
     {
-        int x = 1;
-        int y = 1;
-
-        int rolledAttack = UnityEngine.Random.Range(0, attack + x);
-        int rolledDefense = UnityEngine.Random.Range(0, defender.defense + y);
+        int rolledAttack = UnityEngine.Random.Range(0, attack + 1);
+        int rolledDefense = UnityEngine.Random.Range(0, defender.defense + 1);
 
         if (rolledAttack > rolledDefense)
         {
