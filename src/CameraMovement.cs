@@ -44,7 +44,7 @@ public class CameraMovement : MonoBehaviour
     }
     public static void Dragged ()
     {
-        Vector2 pos = (Vector2)Camera.main.ScreenToViewportPoint(Mouse.current.position.ReadValue());
+        Vector2 pos = Camera.main.ScreenToViewportPoint(Mouse.current.position.ReadValue());
 
         float currentSize = Camera.main.orthographicSize;
         Vector2 clickPositionDifference = new Vector2((clickPosition.x - pos.x) * moveSpeed * currentSize, (clickPosition.y - pos.y) * moveSpeed * 0.8f * currentSize);

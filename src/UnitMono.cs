@@ -232,7 +232,7 @@ public class UnitMono : MonoBehaviour
     }
     public void RefreshHealthBar ()
     {
-        float healthPercentage = ((float)unit.currentHealth / (float)unit.maxHealth - 1) * 0.76f;
+        float healthPercentage = ((float)unit.currentHealth / unit.maxHealth - 1) * 0.76f;
 
         healthBar.position = new Vector3(healthPercentage + gameObject.transform.position.x, healthBar.position.y, healthBar.position.z);
     }
