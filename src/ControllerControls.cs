@@ -7,9 +7,9 @@ public class ControllerControls : MonoBehaviour
 
     private ControllerInput controls;
 
-    private Vector2 currentLocation = new Vector2(0, 0);
+    private Vector2 currentLocation = Vector2.zero;
 
-    private Vector2 cameraMovement = new Vector2(0f, 0f);
+    private Vector2 cameraMovement = Vector2.zero;
 
     private void Awake ()
     {
