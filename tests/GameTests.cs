@@ -112,7 +112,7 @@ public class GameTests
         Unit thief = UnitAt(8, 7);
         UnitAt(9, 7).unitMono.ClickedOnUnit();
         UnitAt(9, 7).unitMono.ClickedOnUnit();
-        Play("EndTurn");
+        Engine.Type("EndTurn");
 
         Assert.Equal(2, thief.currentAttacksPerTurn);
         Assert.Same(thief, CombatManager.selectedUnit);
